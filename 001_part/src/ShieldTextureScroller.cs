@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+[Serializable] public partial class ShieldTextureScroller : MonoBehaviour
+{
+     public ShieldTextureScroller() : base()
+    {
+        scrollX = 5 * Time.time;
+        scrollY = 5 * Time.time;
+    }
+    public virtual void Update()
+    {
+        float offsetX = Time.time * scrollX;
+        float offsetY = Time.time * scrollY;
+        renderer.material.SetTextureOffset("_ShieldTexture", new Vector2(offsetX, offsetY));
+        // The second texture's offset is doubled, so it moves twice as fast as the first.
+        renderer.material.SetTextureOffset("_ShieldTex2", new Vector2(offsetX, offsetY) * 2);
+    }
+    public virtual void Main() {}
+}
