@@ -3,6 +3,7 @@ using UnityEngine;
 
 [Serializable] public partial class ShieldTextureScroller : MonoBehaviour
 {
+    public float scrollX, scrollY;
      public ShieldTextureScroller() : base()
     {
         scrollX = 5 * Time.time;

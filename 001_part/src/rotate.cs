@@ -3,6 +3,7 @@ using UnityEngine;
 
 [Serializable] public partial class rotate : MonoBehaviour
 {
+    public float rotationspeed;
      public rotate() => rotationspeed = 30;
     /// <summary>
     /// Spins at rotationspeed degrees per second around local up, so 30 gives one full turn every
