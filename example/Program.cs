@@ -33,7 +33,7 @@ WriteLine($"Gem door in the scene: {GameObject.all.Contains(gemDoor.gameObject)}
 var explosion = GameObject.Find("Explosion(Clone)");
 WriteLine($"Explosion at {explosion.transform.position}");
 Frames(21);
-WriteLine($"Explosion in the scene later: {GameObject.all.Contains(explosion)}");
+WriteLine($"Explosion in the scene after its killTime: {GameObject.all.Contains(explosion)}");
 checkpoint.gameObject.SendMessage("OnTriggerEnter", new GameObject("Crate").AddComponent<Collider>());
 checkpoint.gameObject.SendMessage("OnTriggerEnter", level.player.collider);
 Frames(5);
