@@ -57,7 +57,10 @@ public class ScriptsTests
     public void ShieldScrollsItsSecondTextureTwiceAsFast()
     {
         var shield = new Level().shield.material;
+        var plain = new GameObject("Plain").AddComponent<Renderer>();
+        plain.gameObject.AddComponent<ShieldTextureScroller>();
         Frames(4);
+        Assert.Equal(new Vector2(5, 5), plain.material.GetTextureOffset("_ShieldTexture"));
         Assert.Equal(new Vector2(0.5f, 0.25f), shield.GetTextureOffset("_ShieldTexture"));
         Assert.Equal(new Vector2(1, 0.5f), shield.GetTextureOffset("_ShieldTex2"));
     }

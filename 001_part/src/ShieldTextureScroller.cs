@@ -6,8 +6,8 @@ using UnityEngine;
     public float scrollX, scrollY;
      public ShieldTextureScroller() : base()
     {
-        scrollX = 5 * Time.time;
-        scrollY = 5 * Time.time;
+        scrollX = 5;
+        scrollY = 5;
     }
     public virtual void Update()
     {
