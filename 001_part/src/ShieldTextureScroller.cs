@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable] public partial class ShieldTextureScroller : MonoBehaviour
 {
     public float scrollX, scrollY;
-     public ShieldTextureScroller() : base()
+     public ShieldTextureScroller()
     {
         scrollX = 5;
         scrollY = 5;
