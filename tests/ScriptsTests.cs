@@ -123,7 +123,7 @@ public class ScriptsTests
     [Fact]
     public void GemDoorOpensOnlyForTheBallOfItsElement()
     {
-        var colours = new Dictionary<string, Color> { ["Fire"] = new(1, 0, 0, 1), ["Ice"] = new(0, 1, 1, 1), ["Elec"] = new(1, 0.92f, 0.016f, 1) };
+        var colours = new Dictionary<string, Color> { ["Fire"] = Color.red, ["Ice"] = Color.cyan, ["Elec"] = Color.yellow };
         foreach (var gemDoor in ThreeDraws(drawn => drawn.gemDoor.gemme.renderer.material).Select(level => level.gemDoor))
         {
             string element = gemDoor.gemme.renderer.material.name;

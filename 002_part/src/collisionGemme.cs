@@ -24,20 +24,20 @@ public class collisionGemme : MonoBehaviour {
 		case 1 :
 			gemmeState = "Ice";
 			gemme.renderer.material = IceMat;
-			gemmeLight.color = new Color(0f,1f,1f,1f);
-			gemmeParticles.startColor = new Color(0f,1f,1f,1f);
+			gemmeLight.color = Color.cyan;
+			gemmeParticles.startColor = Color.cyan;
 			break;
 		case 0 :
 			gemmeState = "Fire";
 			gemme.renderer.material = FireMat;
-			gemmeLight.color = new Color(1f,0f,0f,1f);
-			gemmeParticles.startColor = new Color(1f,0f,0f,1f);
+			gemmeLight.color = Color.red;
+			gemmeParticles.startColor = Color.red;
 			break;
 		case 2 :
 			gemmeState = "Elec";
 			gemme.renderer.material = ElecMat;
-			gemmeLight.color = new Color(1f,0.92f,0.016f,1f);
-			gemmeParticles.startColor = new Color(1f,0.92f,0.016f,1f);
+			gemmeLight.color = Color.yellow;
+			gemmeParticles.startColor = Color.yellow;
 			break;
 		}
 	}

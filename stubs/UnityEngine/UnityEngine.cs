@@ -143,7 +143,7 @@ public struct Vector3(float x, float y, float z)
 
 public struct Quaternion { public Vector3 eulerAngles; public static Quaternion identity => new(); }
 
-public struct Color(float r, float g, float b, float a) { public float r = r, g = g, b = b, a = a; }
+public struct Color(float r, float g, float b, float a) { public float r = r, g = g, b = b, a = a; public static readonly Color red = new(1, 0, 0, 1), cyan = new(0, 1, 1, 1), yellow = new(1, 0.92f, 0.016f, 1); }
 public struct Rect(float x, float y, float width, float height) { public float x = x, y = y, width = width, height = height; }
 
 public static class Time { public static float time, deltaTime; }
