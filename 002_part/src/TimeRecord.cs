@@ -39,8 +39,8 @@ public class TimeRecord : MonoBehaviour {
 	
 	string FormatTime(float fTime) // retourne le temps en string
 	{
-		System.TimeSpan TimeSpan = System.TimeSpan.FromSeconds(fTime);
+		System.TimeSpan timeSpan = System.TimeSpan.FromSeconds(fTime);
 		// Only minutes and seconds are shown: 3725 s gives "02:05", and the hours are dropped.
-		return string.Format("{1:D2}:{2:D2}", TimeSpan.Hours, TimeSpan.Minutes, TimeSpan.Seconds, TimeSpan.Milliseconds);
+		return string.Format("{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
 	}
 }
